@@ -74,7 +74,7 @@ public class BoostAI : MonoBehaviour {
         if (GameObject.Find("Player") != null)
         {
             Vector2 posA = new Vector2(transform.position.x, 0);
-            Vector2 posB = new Vector2(GameObject.Find("Player").transform.position.y, 0);
+            Vector2 posB = new Vector2(GameObject.Find("Player").transform.position.x, 0);
 
             Distance = Vector2.Distance(posA, posB);
             // Left hazards trigger from 3.8 units away, the others from 2.

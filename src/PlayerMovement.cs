@@ -43,10 +43,8 @@ using UnityEngine.UI;
         {
             GetComponent<Rigidbody>().useGravity = true;
             Quaternion quaternion = Camera.main.transform.rotation;
-            // The lerp factor is Time.time × 3, which is at least 1 after about a third of a
-            // second of play. After that the camera snaps straight back to upright instead of
-            // easing.
-            Camera.main.transform.rotation = Quaternion.Lerp(quaternion, Quaternion.Euler(new Vector3(0, 0, 360)), Time.time * 3);
+            // Each physics step eases the camera a further 3 × Δt of the way back to upright.
+            Camera.main.transform.rotation = Quaternion.Lerp(quaternion, Quaternion.Euler(new Vector3(0, 0, 360)), Time.deltaTime * 3);
         }
     }
     
@@ -91,9 +89,8 @@ using UnityEngine.UI;
                     if (!boost && GameObject.Find("Power Bar").GetComponent<Image>().fillAmount > 0.4f)
                     {
                         boost = true;
-                        // The clone spawned at runtime is named "EyeClone(Clone)", not "EyeClone",
-                        // so this name test still charges the bar for clones.
-                        if (gameObject.transform.root.gameObject.name != "EyeClone")
+                        // A clone's boost, spawned at runtime as "EyeClone(Clone)", is not charged.
+                        if (gameObject.transform.root.gameObject.name != "EyeClone(Clone)")
                         {
                             GameObject.Find("Power Bar").GetComponent<Image>().fillAmount = GameObject.Find("Power Bar").GetComponent<Image>().fillAmount - 0.4f;
                         }
@@ -142,7 +139,7 @@ using UnityEngine.UI;
             if (!boost && GameObject.Find("Power Bar").GetComponent<Image>().fillAmount > 0.4f)
             {
                 boost = true;
-                if (gameObject.transform.root.gameObject.name != "EyeClone")
+                if (gameObject.transform.root.gameObject.name != "EyeClone(Clone)")
                 {
                     GameObject.Find("Power Bar").GetComponent<Image>().fillAmount = GameObject.Find("Power Bar").GetComponent<Image>().fillAmount - 0.4f;
                 }

@@ -139,7 +139,7 @@ public class UfoAnimate : MonoBehaviour
             GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Crash Hit") as AudioClip);
             GameObject.Find("GUI Settings").transform.Find("Retry Panel").gameObject.SetActive(true);
             GameObject.Find("Retry Panel").transform.Find("Retry Button").transform.Find("Txt1").GetComponent<UnityEngine.UI.Text>().text = "Next";
-            GameObject.Find("Retry Panel").transform.Find("Title").GetComponent<UnityEngine.UI.Text>().text = "Level Complete4";
+            GameObject.Find("Retry Panel").transform.Find("Title").GetComponent<UnityEngine.UI.Text>().text = "Level Complete";
             GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("BoostSFx") as AudioClip);
             GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("MissionComplete") as AudioClip);
             Instantiate(Resources.Load("CrashParticles") as GameObject, transform.position, transform.rotation);
