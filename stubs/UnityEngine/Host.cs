@@ -35,7 +35,7 @@ namespace UnityEngine
             }
             StartPending();
             Each("Update");
-            foreach (var r in Running().SelectMany(g => g.components.OfType<MonoBehaviour>()).SelectMany(b => b.routines).ToList())
+            foreach (var r in Scripts().SelectMany(b => b.routines).ToList())
                 if (r.owner.routines.Contains(r) && r.owner.gameObject.Running && r.Ready)
                     r.Advance();
             foreach (var e in events.ToList())
@@ -59,11 +59,14 @@ namespace UnityEngine
                 Step();
         }
 
-        static IEnumerable<GameObject> Running() => scene.Where(g => g.Running).ToList();
+        static List<GameObject> Running() => scene.Where(g => g.Running).ToList();
+
+        /// <summary>The scripts of the running objects, as they stand when a pass begins.</summary>
+        static List<MonoBehaviour> Scripts() => Running().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         static void StartPending()
         {
-            foreach (var b in Running().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+            foreach (var b in Scripts())
                 if (b.enabled && b.awoken && !b.started && b.gameObject.Running)
                 {
                     b.started = true;
@@ -73,7 +76,7 @@ namespace UnityEngine
 
         static void Each(string method)
         {
-            foreach (var b in Running().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+            foreach (var b in Scripts())
                 if (b.enabled && b.started && b.gameObject.Running)
                     b.Call(method, null);
         }
