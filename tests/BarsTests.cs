@@ -9,18 +9,19 @@ public class BarsTests : EngineTest
     public void TheMusicBarFillsOverTheClipAndShowsTheFinishAt95Percent()
     {
         Runner();
-        Camera.main.GetComponent<AudioSource>().clip.length = 2f;
+        Camera.main.GetComponent<AudioSource>().clip.length = 10f;
         var bar = new GameObject("Music Bar");
         bar.AddComponent<Image>();
         var percentage = RunnerLevel.Child(bar, "Percentage").AddComponent<Text>();
         bar.AddComponent<Countdown>();
-        Host.Run(1f);
+        Host.Run(5f);
         float fill = bar.GetComponent<Image>().fillAmount;
-        Assert.InRange(fill, 0.4f, 0.55f);
+        Assert.InRange(fill, 0.49f, 0.52f);
         Assert.Equal(Math.Round(fill * 100) + "%", percentage.text);
+        Host.Run(4.3f);
         Assert.True(Camera.main.GetComponent<Spectrum>().enabled);
         Assert.False(Shown("FinishLine"));
-        Host.Run(1.1f);
+        Host.Run(0.4f);
         Assert.False(Camera.main.GetComponent<Spectrum>().enabled);
         Assert.True(Shown("FinishLine"));
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): the host side that does the engine's part. It steps
-// frames (Start, FixedUpdate with the bodies' physics, Update, coroutines, OnGUI, destruction), feeds
+// frames (Start, FixedUpdate with the bodies' physics, Update, coroutines, OnGUI, destruction; a script's
+// exception is logged to stderr and the rest of the frame runs), feeds
 // mouse, button and touch input, holds the Resources assets and clears everything between runs.
 using System.Collections.Generic;
 using System.Linq;
@@ -70,7 +71,7 @@ namespace UnityEngine
                 if (b.enabled && b.awoken && !b.started && b.gameObject.Running)
                 {
                     b.started = true;
-                    b.Call("Start", null);
+                    b.Run("Start");
                 }
         }
 
@@ -78,7 +79,7 @@ namespace UnityEngine
         {
             foreach (var b in Scripts())
                 if (b.enabled && b.started && b.gameObject.Running)
-                    b.Call(method, null);
+                    b.Run(method);
         }
 
         /// <summary>Presses the mouse at a screen point (y upward); queues OnGUI's MouseDown.</summary>

@@ -264,6 +264,19 @@ namespace UnityEngine
                 Call("OnEnable", null);
         }
 
+        /// <summary>As the engine runs a script's own method: an exception is logged, and the frame goes on.</summary>
+        internal void Run(string method)
+        {
+            try
+            {
+                Call(method, null);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+            }
+        }
+
         internal object Call(string method, object arg)
         {
             var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -296,13 +309,13 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Begin(null, Repeat(methodName, time, repeatRate));
 
+        /// <summary>Calls due at time, time + repeatRate… of game time, each on the first frame at or after it.</summary>
         IEnumerator Repeat(string methodName, float time, float repeatRate)
         {
-            yield return new WaitForSeconds(time);
-            while (true)
+            for (float due = Time.time + time; ; due += repeatRate)
             {
+                yield return new WaitForSeconds(due - Time.time);
                 Call(methodName, null);
-                yield return new WaitForSeconds(repeatRate);
             }
         }
 
@@ -319,9 +332,19 @@ namespace UnityEngine
 
         internal bool Ready => Time.frameCount >= wakeFrame && Time.time >= wakeTime;
 
+        /// <summary>Runs to the next yield; a coroutine that ends or throws (logged) is removed.</summary>
         internal void Advance()
         {
-            if (!body.MoveNext())
+            bool more = false;
+            try
+            {
+                more = body.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+            }
+            if (!more)
             {
                 owner.routines.Remove(this);
                 return;
