@@ -35,6 +35,7 @@ public static class RunnerLevel
 
         new GameObject("Power Bar").AddComponent<Image>();
         new GameObject("2");
+        new GameObject("Heart 2");
         var retry = Child(new GameObject("GUI Settings"), "Retry Panel");
         Child(Child(retry, "Retry Button"), "Txt1").AddComponent<Text>();
         Child(retry, "Title").AddComponent<Text>();
@@ -49,13 +50,20 @@ public static class RunnerLevel
             Child(stuff, name).SetActive(false);
         stuff.transform.Find("FinishLine").gameObject.AddComponent<BoxCollider>();
 
-        var player = new GameObject("Player") { tag = "Player" };
-        player.transform.position = new Vector3(-1.1f, RestY, 0);
-        player.AddComponent<Rigidbody>();
-        player.AddComponent<BoxCollider>();
-        player.AddComponent<MeshRenderer>();
-        player.AddComponent<PlayerMovement>();
-        return player;
+        Body(Prefab("EyeClone"), -2.1f);
+        return Body(new GameObject("Player"), -1.1f);
+    }
+
+    /// <summary>A player body resting on the floor at x: the player, or the Eye power's clone prefab.</summary>
+    static GameObject Body(GameObject body, float x)
+    {
+        body.tag = "Player";
+        body.transform.position = new Vector3(x, RestY, 0);
+        body.AddComponent<Rigidbody>();
+        body.AddComponent<BoxCollider>();
+        body.AddComponent<MeshRenderer>();
+        body.AddComponent<PlayerMovement>();
+        return body;
     }
 
     /// <summary>A blank prefab under a Resources path; build it before adding its scripts.</summary>

@@ -25,4 +25,13 @@ public class PlayerPower : MonoBehaviour {
         // The Skull's skill is the shield that PlayerMovement reads.
         PlayerPrefs.SetInt("Shield", Skull ? 1 : 0);
     }
+
+    void Start () {
+        // The Eye's spare life is a second body, "EyeClone(Clone)", that runs on once the player is hit.
+        if (Eye)
+        {
+            GameObject clone = Resources.Load("EyeClone") as GameObject;
+            Instantiate(clone, clone.transform.position, clone.transform.rotation);
+        }
+    }
 }

@@ -88,16 +88,19 @@ public class PlayerHitsTests : EngineTest
     public void EyeLivesReplaceThePlayerUntilTheLast()
     {
         var player = Runner(2);
-        player.SendMessage("OnCollisionEnter", new Collision(Cube("Block", "Cubes2")));
-        var next = Object.Instantiate(player.gameObject, player.transform.position, Quaternion.identity);
-        Host.Step();
+        var clone = GameObject.Find("EyeClone(Clone)").GetComponent<PlayerMovement>();
+        Assert.Equal(-2.1f, clone.StartPos);
+        var spike = Obstacle(new GameObject("Spikes"));
+        player.SendMessage("OnTriggerEnter", spike);
+        Host.Run(0.1f);
         Assert.False(player);
         Assert.Equal(1, Pref("Life"));
         Assert.Equal(0, Pref("GameOver"));
-        Assert.Equal(1, next.GetComponent<PlayerMovement>().Life);
-        next.SendMessage("OnCollisionEnter", new Collision(Cube("Block", "Cubes2")));
+        Assert.Equal(1, clone.Life);
+        clone.SendMessage("OnTriggerEnter", spike);
         Host.Step();
         Assert.Equal(1, Pref("GameOver"));
+        Assert.True(Shown("Retry Panel"));
     }
 
     [Theory]
