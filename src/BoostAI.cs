@@ -134,6 +134,7 @@ public class BoostAI : MonoBehaviour {
                 Instantiate(Resources.Load("ExplodeFx") as GameObject, transform.position, transform.rotation);
                 GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Point 8Bit") as AudioClip);
                 GameObject.Find("Main Camera").GetComponent<AudioSource>().PlayOneShot(Resources.Load("Drop") as AudioClip);
+                PlayerPrefs.SetInt("Life", 1);
                 col.gameObject.GetComponent<PlayerMovement>().Life = 1;
                 Destroy(gameObject);
             }

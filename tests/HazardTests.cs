@@ -6,7 +6,7 @@ public class HazardTests : EngineTest
     [Fact]
     public void AHazardIsPushedOnceThePlayerIsInRangeAndCostsTheSpareHeart()
     {
-        var player = Runner();
+        var player = Runner(3);
         var hazard = Hazard(1.5f, up: true);
         Host.Run(0.1f);
         Assert.False(hazard.triggered);
@@ -16,13 +16,13 @@ public class HazardTests : EngineTest
         Assert.True(hazard.GetComponent<Rigidbody>().velocity.y > 0);
 
         RunnerLevel.Prefab("ExplodeFx");
-        new GameObject("Heart 2");
-        player.Life = 2;
         hazard.SendMessage("OnCollisionEnter", new Collision(player.gameObject));
-        Host.Step();
+        Host.Run(0.1f);
         Assert.Equal(1, player.Life);
+        Assert.Equal(1, Pref("Life"));
         Assert.False(Shown("Heart 2"));
         Assert.False(hazard);
+        Assert.Equal(0, Pref("GameOver"));
         Hazard(5, up: true).SendMessage("OnCollisionEnter", new Collision(player.gameObject));
         Assert.Equal(1, Pref("GameOver"));
     }
