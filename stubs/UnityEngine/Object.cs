@@ -273,7 +273,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Console.Error.WriteLine(e);
+                Debug.LogException(e);
             }
         }
 
@@ -342,7 +342,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Console.Error.WriteLine(e);
+                Debug.LogException(e);
             }
             if (!more)
             {

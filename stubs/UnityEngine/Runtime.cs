@@ -104,6 +104,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
+
+        /// <summary>How the engine logs a script's exception that it caught: to stderr.</summary>
+        internal static void LogException(Exception exception) => Console.Error.WriteLine(exception);
     }
 
     public static class Physics
