@@ -58,7 +58,7 @@ public class EnemyMovement : MonoBehaviour {
             if(col.transform.localScale.y < 1.2f)
             {
                 Jump();
-            } else if(col.transform.localScale.y < 3f && col.transform.localScale.y > 1.2f)
+            } else if(col.transform.localScale.y < 3f && col.transform.localScale.y >= 1.2f)
             {
                 StartCoroutine("XXJump");
             } else
