@@ -26,12 +26,7 @@ public static class RunnerLevel
         camera.AddComponent<PlayerPower>();
         camera.AddComponent<Spectrum>();
 
-        var floor = new GameObject("Floor") { tag = "Floor" };
-        floor.transform.position = new Vector3(0, -0.5f, 0);
-        floor.AddComponent<MeshRenderer>();
-        floor.AddComponent<BoxCollider>();
-        floor.AddComponent<ObstacleCube>();
-        Child(floor, "Obstacle");
+        Cube("Floor", "Floor").transform.position = new Vector3(0, -0.5f, 0);
 
         new GameObject("Power Bar").AddComponent<Image>();
         new GameObject("2");
@@ -64,6 +59,17 @@ public static class RunnerLevel
         body.AddComponent<MeshRenderer>();
         body.AddComponent<PlayerMovement>();
         return body;
+    }
+
+    /// <summary>A cube or floor as the scripts expect it: renderer, collider, ObstacleCube, Obstacle child.</summary>
+    public static GameObject Cube(string name, string tag)
+    {
+        var cube = new GameObject(name) { tag = tag };
+        cube.AddComponent<MeshRenderer>();
+        cube.AddComponent<BoxCollider>();
+        cube.AddComponent<ObstacleCube>();
+        Child(cube, "Obstacle");
+        return cube;
     }
 
     /// <summary>A blank prefab under a Resources path; build it before adding its scripts.</summary>

@@ -52,17 +52,6 @@ public abstract class EngineTest
     protected static string Title() => GameObject.Find("Retry Panel").transform.Find("Title").GetComponent<Text>().text;
     protected static Collider FinishLine() => GameObject.Find("Stuff").transform.Find("FinishLine").GetComponent<BoxCollider>();
 
-    /// <summary>A cube or floor as the scripts expect it: renderer, collider, ObstacleCube, Obstacle child.</summary>
-    protected static GameObject Cube(string name, string tag)
-    {
-        var cube = new GameObject(name) { tag = tag };
-        cube.AddComponent<MeshRenderer>();
-        cube.AddComponent<BoxCollider>();
-        cube.AddComponent<ObstacleCube>();
-        RunnerLevel.Child(cube, "Obstacle");
-        return cube;
-    }
-
     protected static UfoAnimate Ufo()
     {
         var ufo = new GameObject("UFO Plane");

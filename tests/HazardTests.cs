@@ -97,7 +97,7 @@ public class HazardTests : EngineTest
     {
         PlayerPrefs.SetInt("LvlSelected", level);
         Runner();
-        var circle = Cube("Circle3D", "Cubes");
+        var circle = RunnerLevel.Cube("Circle3D", "Cubes");
         var remover = new GameObject("BackRemover").AddComponent<BoxCollider>();
         circle.SendMessage("OnTriggerEnter", remover);
         Host.Step();
@@ -114,8 +114,8 @@ public class HazardTests : EngineTest
     {
         Runner();
         var remover = new GameObject("BackRemover").AddComponent<BoxCollider>();
-        var pyramid = Cube("Piramid3D(Clone)", "Cubes");
-        var circle = Cube("Circle3D", "Cubes");
+        var pyramid = RunnerLevel.Cube("Piramid3D(Clone)", "Cubes");
+        var circle = RunnerLevel.Cube("Circle3D", "Cubes");
         Host.Step();
         Assert.True(pyramid.GetComponent<ObstacleCube>().Triggered);
         Assert.Equal("Cubes2", pyramid.tag);

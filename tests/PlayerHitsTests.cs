@@ -9,7 +9,7 @@ public class PlayerHitsTests : EngineTest
     {
         var player = Runner();
         RunnerLevel.Prefab("CubeOutline");
-        var cube = Cube("Cube", "Cubes");
+        var cube = RunnerLevel.Cube("Cube", "Cubes");
         player.SendMessage("OnCollisionEnter", new Collision(cube));
         Assert.Equal(1, Pref("Score"));
         Assert.Same(Resources.Load("neonPurp"), cube.GetComponent<MeshRenderer>().material);
@@ -23,7 +23,7 @@ public class PlayerHitsTests : EngineTest
         Assert.Equal(2, Pref("Score"));
 
         Host.Step();
-        player.SendMessage("OnCollisionEnter", new Collision(Cube("Block", "Cubes2")));
+        player.SendMessage("OnCollisionEnter", new Collision(RunnerLevel.Cube("Block", "Cubes2")));
         Host.Step();
         Assert.True(Shown("Retry Panel"));
         Assert.Equal(1, Pref("GameOver"));
