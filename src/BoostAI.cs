@@ -121,7 +121,7 @@ public class BoostAI : MonoBehaviour {
         // plus a bomb at y = -2, then removes itself.
         if(col.gameObject.tag == "Floor" && down == true)
         {
-            Instantiate(Resources.Load("CrashParticles") as GameObject, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.Euler(new Vector3(0f, 0f, 180f))).transform.Find("Obstacle").gameObject.SetActive(true);
+            Instantiate(Resources.Load("CrashParticles") as GameObject, transform.position, Quaternion.Euler(new Vector3(0f, 0f, 180f))).transform.Find("Obstacle").gameObject.SetActive(true);
             Instantiate(Resources.Load("EqulizerBomb") as GameObject, new Vector3(transform.position.x, -2f, transform.position.z), Quaternion.Euler(new Vector3(0f, 0f, 0f)));
             Destroy(gameObject);
         }

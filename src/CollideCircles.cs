@@ -27,6 +27,6 @@ public class CollideCircles : MonoBehaviour {
         // ball and outline spawn before this coroutine dies with it.
         yield return new WaitForSeconds(0.01f);
         Instantiate(Resources.Load("Ball Outline") as GameObject, transform.position, transform.rotation);
-        GameObject player2 = Instantiate(Resources.Load("Ball Player") as GameObject, new Vector3(0, 1f, 0), transform.rotation);
+        Instantiate(Resources.Load("Ball Player") as GameObject, new Vector3(0, 1f, 0), transform.rotation);
     }
 }

@@ -13,17 +13,15 @@ public class Countdown : MonoBehaviour{
         timer = 0;
         intTimer = 0;
         InvokeRepeating("UpdateBar", 0, 0.1f);
-        float a = GameObject.Find("Main Camera").GetComponent<AudioSource>().clip.length;
-        PlayerPrefs.SetFloat("MusicDuration", a);
-        int b = (int)GameObject.Find("Main Camera").GetComponent<AudioSource>().clip.length;
-        PlayerPrefs.SetInt("MusicDurationInt", b);
+        PlayerPrefs.SetFloat("MusicDuration", GameObject.Find("Main Camera").GetComponent<AudioSource>().clip.length);
+        PlayerPrefs.SetInt("MusicDurationInt", (int)GameObject.Find("Main Camera").GetComponent<AudioSource>().clip.length);
     }
 	// Update is called once per frame
 	void Update () {
         GetComponent<Image>().fillAmount = timer;
-        int a = System.Convert.ToInt32((Mathf.InverseLerp( 0f, 1f, intTimer) * 100));
-        transform.Find("Percentage").GetComponent<Text>().text = a + "%";
-        PlayerPrefs.SetInt("PercentageInt", a);
+        int percentage = System.Convert.ToInt32((Mathf.InverseLerp( 0f, 1f, intTimer) * 100));
+        transform.Find("Percentage").GetComponent<Text>().text = percentage + "%";
+        PlayerPrefs.SetInt("PercentageInt", percentage);
         // From 95% on, this runs every frame, turning Spectrum off and showing the finish line.
         if(timer > 0.95f)
         {

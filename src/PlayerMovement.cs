@@ -42,9 +42,8 @@ using UnityEngine.UI;
         else
         {
             GetComponent<Rigidbody>().useGravity = true;
-            Quaternion quaternion = Camera.main.transform.rotation;
             // Each physics step eases the camera a further 3 × Δt of the way back to upright.
-            Camera.main.transform.rotation = Quaternion.Lerp(quaternion, Quaternion.Euler(new Vector3(0, 0, 360)), Time.deltaTime * 3);
+            Camera.main.transform.rotation = Quaternion.Lerp(Camera.main.transform.rotation, Quaternion.Euler(new Vector3(0, 0, 360)), Time.deltaTime * 3);
         }
     }
     
@@ -314,7 +313,7 @@ using UnityEngine.UI;
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 1);
             col.gameObject.GetComponent<MeshRenderer>().material = Resources.Load("neonPurp") as Material;
             col.gameObject.GetComponent<ObstacleCube>().Triggered = true;
-            GameObject test = Instantiate(Resources.Load("CubeOutline") as GameObject, new Vector3(GameObject.Find("Player").transform.position.x, GameObject.Find("Player").transform.position.y - 0.1f, GameObject.Find("Player").transform.position.z), transform.rotation) as GameObject;
+            Instantiate(Resources.Load("CubeOutline") as GameObject, new Vector3(GameObject.Find("Player").transform.position.x, GameObject.Find("Player").transform.position.y - 0.1f, GameObject.Find("Player").transform.position.z), transform.rotation);
         }
         if (col.gameObject.tag == "Cubes2")
         {
