@@ -11,6 +11,6 @@ public class BeamEndPos : MonoBehaviour {
     {
         // Eases toward x = 9 at the root's height, covering 2.5 × deltaTime of the remaining gap
         // each frame.
-        transform.position = Vector3.Lerp(transform.position, new Vector3(0.09f * 100, transform.root.transform.position.y, transform.position.z), Time.deltaTime * 2.5f);
+        transform.position = Vector3.Lerp(transform.position, new Vector3(9f, transform.root.transform.position.y, transform.position.z), Time.deltaTime * 2.5f);
     }
 }

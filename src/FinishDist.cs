@@ -29,7 +29,7 @@ public class FinishDist : MonoBehaviour {
             Distance = Vector2.Distance(Player, Finish);
             // Fill rises from about 0 at the start to 1 at the line, e.g. start 101, now 50 gives
             // 1 - 50/100 = 0.5.
-            GetComponent<UnityEngine.UI.Image>().fillAmount = (Distance - 0) * -1 / (DistanceStart - 1) + 1;
+            GetComponent<UnityEngine.UI.Image>().fillAmount = 1 - Distance / (DistanceStart - 1);
         }
        
     }
